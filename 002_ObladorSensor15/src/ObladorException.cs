@@ -4,7 +4,13 @@ namespace Oblador.Sensor15
 {
     public class noSensorException : Exception
     {
-
+        public override string Message
+        {
+            get
+            {
+                return "Датчик не отвечает";
+            }
+        }
     }
     
     /// <summary>

@@ -10,7 +10,7 @@ namespace Oblador.Pipe
         /// <summary>
         /// Falls back to the enum member name when no Description attribute is present.
         /// </summary>
-        private static string GetDescription(Enum value)
+        internal static string GetDescription(Enum value)
         {
             // A combined flags value or undefined number has no matching field, so fi is null
             // here.
