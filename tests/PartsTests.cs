@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Oblador.Pipe;
@@ -80,6 +81,42 @@ namespace Oblador.Pipe.DataVisualizer.Tests
                 box.SelectedIndex = 6;
                 form.ValidateChildren();
                 Assert.Equal(PressureUnit.mmHg, sensor.OutputUnit);
+            }
+        }
+
+        [Fact]
+        public void MyZedGraphRaisesAfterPaintAfterDrawingItsImage()
+        {
+            using (myZedGraph graph = new myZedGraph { Size = new Size(300, 200), TransparentImage = new Bitmap(20, 20) })
+            using (Bitmap bitmap = new Bitmap(300, 200))
+            {
+                int painted = 0;
+                graph.AfterPaint += (sender, e) => painted++;
+                graph.DrawToBitmap(bitmap, new Rectangle(0, 0, 300, 200));
+                Assert.Equal(1, painted);
+            }
+        }
+
+        [Fact]
+        public void DpsViewerClearValuesEmptiesThePressureCurveAndTexts()
+        {
+            using (Form form = new Form())
+            {
+                DpsViewer viewer = new DpsViewer();
+                form.Controls.Add(viewer);
+                form.Show();
+                viewer.SetSensor(new SensorWrapper(new MspSensor(false) { RangeP = new PressureRange(0, 10, PressureUnit.bar), RangeT = new TemperatureRange(-40, 85) }), true);
+                viewer.TimeScale = TimeSpan.FromMinutes(10);
+                viewer.AddValue(5);
+                Application.DoEvents();
+                viewer.SetFontFamily(FontFamily.GenericMonospace);
+
+                viewer.ClearValues();
+
+                ZedGraphControl graph = (ZedGraphControl)viewer.Controls.Find("GraphControl", true)[0];
+                Assert.Equal(0, graph.GraphPane.CurveList[0].Points.Count);
+                Assert.Equal("", viewer.Controls.Find("tbUnit", true)[0].Text);
+                Assert.Equal(FontFamily.GenericMonospace.Name, viewer.Controls.Find("tbValue", true)[0].Font.FontFamily.Name);
             }
         }
 

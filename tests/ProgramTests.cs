@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Oblador.Sensor15;
+using Oblador.Settings;
 using Xunit;
 using ZedGraph;
 
@@ -60,6 +61,7 @@ namespace Oblador.Pipe.DataVisualizer.Tests
         {
             Sets.Default.PortName = SensorTests.SensorPort;
             Sets.Default.TimeScaleIndex = 1;
+            Sets.Default.Window = new WindowSettings();
             Sets.Default.Save();
 
             DateTime deadline = DateTime.Now.AddSeconds(60);
