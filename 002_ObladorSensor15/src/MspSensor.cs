@@ -204,18 +204,7 @@ namespace Oblador.Sensor15
         /// </summary>
         public float ReadPressure()
         {
-            port.ReadTimeout += MeasureTime;
-            try
-            {
-                port.Open();
-                float pressure = ReadFloat(Commands.ReadRamFloat, RamPressure);
-                return (float)UnitConverter.Convert(RangeP.Unit, OutputUnit, pressure, RangeP);
-            }
-            finally
-            {
-                port.ReadTimeout -= MeasureTime;
-                port.Close();
-            }
+            return (float)UnitConverter.Convert(RangeP.Unit, OutputUnit, ReadMeasurement(RamPressure), RangeP);
         }
 
         /// <summary>
@@ -223,11 +212,19 @@ namespace Oblador.Sensor15
         /// </summary>
         public float ReadTemperature()
         {
+            return ReadMeasurement(RamTemperature);
+        }
+
+        /// <summary>
+        /// Reads a RAM float, allowing MeasureTime more for the device to measure.
+        /// </summary>
+        float ReadMeasurement(byte index)
+        {
             port.ReadTimeout += MeasureTime;
             try
             {
                 port.Open();
-                return ReadFloat(Commands.ReadRamFloat, RamTemperature);
+                return ReadFloat(Commands.ReadRamFloat, index);
             }
             finally
             {
