@@ -28,9 +28,13 @@ namespace Oblador.Pipe.DataVisualizer.Tests
             sensor.PressureAdcGain = AdcGain.x64;
             sensor.TemperatureAdcMode = AdcMode.Bipolar;
             sensor.ZeroShiftPersLimit = 7;
-            sensor.Coefficients = new float[] { 1, 2, 3, 4, 5, 6, 7, 8, 9.5f, 0, 0, 0 };
+            sensor.OutputUnit = PressureUnit.bar;
             sensor.WriteAttr();
-            sensor.WriteCoef();
+            // A sensor that never read the attributes writes coefficients only.
+            FullMspSensor coef = new FullMspSensor();
+            coef.Port.PortName = SensorPort;
+            coef.Coefficients = new float[] { 1, 2, 3, 4, 5, 6, 7, 8, 9.5f, 0, 0, 0 };
+            coef.WriteCoef();
 
             FullMspSensor read = new FullMspSensor();
             read.Port.PortName = SensorPort;
@@ -44,7 +48,8 @@ namespace Oblador.Pipe.DataVisualizer.Tests
             Assert.Equal(AdcGain.x64, read.PressureAdcGain);
             Assert.Equal(AdcMode.Bipolar, read.TemperatureAdcMode);
             Assert.Equal(7, read.ZeroShiftPersLimit);
-            Assert.Equal(sensor.Coefficients, read.Coefficients);
+            Assert.Equal(PressureUnit.bar, read.OutputUnit);
+            Assert.Equal(coef.Coefficients, read.Coefficients);
         }
 
         [Fact]

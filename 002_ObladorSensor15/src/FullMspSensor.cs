@@ -162,8 +162,6 @@ namespace Oblador.Sensor15
 
         public void WriteCoef()
         {
-            base.WriteAttr();
-
             try
             {
                 Port.Open();

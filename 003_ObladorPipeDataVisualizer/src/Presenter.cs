@@ -84,8 +84,8 @@ namespace Oblador.Pipe.DataVisualizer
     void SensorConfig()
     {
       Sensor.Port.PortName = Sets.Default.PortName;
-      SensorConfigForm form = new SensorConfigForm(Sensor as MspSensor);
-      form.ShowDialog();
+      using (SensorConfigForm form = new SensorConfigForm(Sensor as MspSensor))
+        form.ShowDialog();
     }
 
 

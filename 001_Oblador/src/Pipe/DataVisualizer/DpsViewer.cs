@@ -37,6 +37,7 @@ namespace Oblador.Pipe.DataVisualizer {
         #region 1. Views
         protected override void Dispose(bool disposing)
             {
+            Application.Idle -= Application_Idle;
             if (disposing && (components != null))
                 {
                 components.Dispose();

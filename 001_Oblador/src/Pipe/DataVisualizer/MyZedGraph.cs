@@ -66,6 +66,7 @@ namespace Oblador.Pipe.DataVisualizer
             // Drawn at native pixel size without scaling, so an image larger than the plot area
             // spills past its edges.
             graphics.DrawImage(TransparentImage, new Rectangle((int)x, (int)y, TransparentImage.Width, TransparentImage.Height), 0, 0, TransparentImage.Width, TransparentImage.Height, GraphicsUnit.Pixel, att);
+            att.Dispose();
         }
     }
 }
