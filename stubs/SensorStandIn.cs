@@ -2,7 +2,7 @@
 // MspSensor.cs describes on a serial port (one end of a socat pty pair), holding EEPROM bytes,
 // EEPROM floats and BCD slots, checking the password and, in network mode, the slave id, and
 // answering RAM reads after a short measuring time with a pressure that moves within its range.
-// Built with 002_ObladorSensor15/src for the protocol's enums and BcdConverter.
+// Built with Oblador.Sensor15/src for the protocol's enums and BcdConverter.
 // Usage: mono SensorStandIn.exe PORT
 using System;
 using System.Collections.Generic;

@@ -10,7 +10,7 @@ export SENSOR_PORT=${SENSOR_PORT:-/tmp/msp15}
 
 gcc -shared -fPIC -o "$work/ptyioctl.so" "$here/ptyioctl.c" -ldl
 mcs -nologo -out:"$work/SensorStandIn.exe" -r:System.Windows.Forms.dll \
-  "$here/SensorStandIn.cs" "$here"/../002_ObladorSensor15/src/*.cs
+  "$here/SensorStandIn.cs" "$here"/../Oblador.Sensor15/src/*.cs
 export LD_PRELOAD="$work/ptyioctl.so"
 
 socat pty,raw,echo=0,link="$SENSOR_PORT" pty,raw,echo=0,link="$work/sensor" &
