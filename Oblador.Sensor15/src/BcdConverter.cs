@@ -23,10 +23,10 @@ namespace Oblador.Sensor15
             result = buff[2] & 0x0F;
 
             // После запятой
-            result += (double)((buff[1] & 0xF0) >> 4) / 10.0;
-            result += (double)((buff[1] & 0x0F)) / 100.0;
-            result += (double)((buff[0] & 0xF0) >> 4) / 1000.0;
-            result += (double)((buff[0] & 0x0F)) / 10000.0;
+            result += ((buff[1] & 0xF0) >> 4) / 10.0;
+            result += (buff[1] & 0x0F) / 100.0;
+            result += ((buff[0] & 0xF0) >> 4) / 1000.0;
+            result += (buff[0] & 0x0F) / 10000.0;
 
             // Экспонент
             int exponent = (buff[3] & 0x0F) - 8;

@@ -87,7 +87,7 @@ namespace Oblador.Sensor15
                 // addresses 10..12. Address 9 is never read here.
                 for (byte i = 0; i < 12; i++)
                 {
-                    if (i >= (byte)9)
+                    if (i >= 9)
                     {
                         Coefficients[i] = ReadFloat(Commands.ReadEeFloat, (byte)(i + 1));
                     }
