@@ -387,11 +387,11 @@ namespace Oblador.Pipe.DataVisualizer {
             #endregion
             }
 
-        public void SetSensor(ISensorPT sensor, Boolean md)
+        public void SetSensor(ISensorPT sensor, Boolean modeT)
             {
             // Stored for the Idle handler, which decides from it whether to rescale the
             // temperature axis.
-            ModeT = md;
+            ModeT = modeT;
 
             RangeDownP = sensor.RangeDownP;
             RangeUpP = sensor.RangeUpP;
@@ -404,12 +404,12 @@ namespace Oblador.Pipe.DataVisualizer {
             GraphControl.GraphPane.CurveList[0].Clear();
             GraphControl.GraphPane.CurveList[1].Clear();
 
-            lbValueT.Visible = md;
-            label1.Visible = md;
+            lbValueT.Visible = modeT;
+            label1.Visible = modeT;
 
             // Without temperature mode the temperature curve and its axis are hidden.
-            GraphControl.GraphPane.CurveList[1].IsY2Axis = md;
-            GraphControl.GraphPane.Y2Axis.IsVisible = md;
+            GraphControl.GraphPane.CurveList[1].IsY2Axis = modeT;
+            GraphControl.GraphPane.Y2Axis.IsVisible = modeT;
             }
         #endregion
 
